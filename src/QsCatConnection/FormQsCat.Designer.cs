@@ -198,7 +198,6 @@ namespace QsCatConnection
             // 
             this.useRig1ToolStripMenuItem.Checked = global::QsCatConnection.Properties.Settings.Default.UseRig1;
             this.useRig1ToolStripMenuItem.CheckOnClick = true;
-            this.useRig1ToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.useRig1ToolStripMenuItem.Name = "useRig1ToolStripMenuItem";
             this.useRig1ToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
             this.useRig1ToolStripMenuItem.Text = "Use Rig 1";
@@ -217,7 +216,6 @@ namespace QsCatConnection
             // 
             this.useVFOAToolStripMenuItem.Checked = global::QsCatConnection.Properties.Settings.Default.UseVFOA;
             this.useVFOAToolStripMenuItem.CheckOnClick = true;
-            this.useVFOAToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.useVFOAToolStripMenuItem.Name = "useVFOAToolStripMenuItem";
             this.useVFOAToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
             this.useVFOAToolStripMenuItem.Text = "Use VFOA";

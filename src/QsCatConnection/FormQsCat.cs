@@ -48,6 +48,32 @@ namespace QsCatConnection
         }
 
         /// <summary>
+        /// Creates the OmniRig object, takes its two rigs and attaches the form's handlers to its
+        /// events. Returns false when OmniRig cannot be created.
+        /// </summary>
+        private bool InitializeOmnirig()
+        {
+            try
+            {
+                omnirig = new OmniRigX();
+                rig1 = omnirig.Rig1;
+                rig2 = omnirig.Rig2;
+                omnirig.ParamsChange += new IOmniRigXEvents_ParamsChangeEventHandler(omnirig_ParamsChange);
+                omnirig.StatusChange += new IOmniRigXEvents_StatusChangeEventHandler(omnirig_StatusChange);
+                omnirig.RigTypeChange += new IOmniRigXEvents_RigTypeChangeEventHandler(omnirig_RigTypeChange);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            labelOmnirigConnected.Text = "OmniRig is running.";
+            labelOmnirigConnected.ForeColor = Color.Blue;
+            updateRigTypes();
+            updateRigStatus();
+            return true;
+        }
+
+        /// <summary>
         /// Probes the server with "?version" and shows its reply. Returns false with the Connect
         /// button enabled when no reply arrives within the timeout. On success it disables the
         /// button and starts polling at the interval from the polling control, which allows 50 to
@@ -314,7 +340,7 @@ namespace QsCatConnection
                             if (m_rig1_freq == 0) return;                            // Do not update if 0 Hz frequency
 
                             m_rig1_offset = 0;
-                            data = ">fhz " + freq1.ToString() + ",";
+                            data += ">fhz " + freq1.ToString() + ",";
                         }
                     }
                     else if ((Params & (int)RigParamX.PM_FREQA) == (int)RigParamX.PM_FREQA)
@@ -333,7 +359,7 @@ namespace QsCatConnection
                             if (m_rig1_freq == 0) return;
 
                             m_rig1_offset = 0;
-                            data = ">fhz " + freq1.ToString() + ",";
+                            data += ">fhz " + freq1.ToString() + ",";
                         }
                     }
                     else if ((Params & (int)RigParamX.PM_FREQB) == (int)RigParamX.PM_FREQB)
@@ -352,7 +378,7 @@ namespace QsCatConnection
                             if (m_rig1_freq == 0) return;
 
                             m_rig1_offset = 0;
-                            data = ">fhz " + freq2.ToString() + ",";
+                            data += ">fhz " + freq2.ToString() + ",";
                         }
                     }
                     if (data != "")
@@ -430,7 +456,7 @@ namespace QsCatConnection
                             if (m_rig2_freq == 0) return;                            // Do not update if 0 Hz frequency
 
                             m_rig2_offset = 0;
-                            data = ">fhz " + freq1.ToString() + ",";
+                            data += ">fhz " + freq1.ToString() + ",";
                         }
                     }
                     else if ((Params & (int)RigParamX.PM_FREQA) == (int)RigParamX.PM_FREQA)
@@ -449,7 +475,7 @@ namespace QsCatConnection
                             if (m_rig2_freq == 0) return;
 
                             m_rig2_offset = 0;
-                            data = ">fhz " + freq1.ToString() + ",";
+                            data += ">fhz " + freq1.ToString() + ",";
                         }
                     }
                     else if ((Params & (int)RigParamX.PM_FREQB) == (int)RigParamX.PM_FREQB)
@@ -468,7 +494,7 @@ namespace QsCatConnection
                             if (m_rig2_freq == 0) return;
 
                             m_rig2_offset = 0;
-                            data = ">fhz " + freq2.ToString() + ",";
+                            data += ">fhz " + freq2.ToString() + ",";
                         }
                     }
                     if (data != "")
@@ -634,7 +660,7 @@ namespace QsCatConnection
 
                 if( parts.Length == 3)
                 {
-                    mode = parts[0];
+                    mode = parts[0].ToUpper();
                     freq = Convert.ToDouble(parts[1]);
                     offset = Convert.ToDouble(parts[2]);
 
