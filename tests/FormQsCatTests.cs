@@ -145,6 +145,15 @@ public class FormQsCatTests : IDisposable
         OmniRig.Apply(2, "Two-VFO rig", true, 0, 10100000, 0, RigParamX.PM_AM);
         Assert.Equal(7030000, server.Frequency);
         Assert.Equal("CW", server.Mode);
+
+        // A lost server is shown, both for a rig change and for the role switched on again.
+        serverSocket.Close();
+        TurnRig1(7040000, RigParamX.PM_CW_L);
+        Assert.Equal("SDRMAX V server comms lost!", Field<Label>("labelServerConnected").Text);
+        Field<CheckBox>("checkBoxSlave").Checked = false;
+        Field<Label>("labelServerConnected").Text = "";
+        Field<CheckBox>("checkBoxSlave").Checked = true;
+        Assert.Equal("SDRMAX V server comms lost!", Field<Label>("labelServerConnected").Text);
     }
 
     [Fact]
@@ -226,6 +235,8 @@ public class FormQsCatTests : IDisposable
         Field<CheckBox>("checkBoxSlave").Checked = true;
         Assert.Equal(18100000, server.Frequency);
         Assert.Equal("DIG", server.Mode);
+        OmniRig.Apply(2, "One-VFO rig", true, 21074000, 0, 0, RigParamX.PM_DIG_U);
+        Assert.Equal(21074000, server.Frequency);
     }
 
     [Theory]

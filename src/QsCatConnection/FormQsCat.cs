@@ -37,12 +37,12 @@ namespace QsCatConnection
         public FormQsCat()
         {
             InitializeComponent();
-            // Application.Exit does not end this constructor, so InitializeServerComms still runs
-            // afterwards.
+            // No message loop runs yet, so Application.Exit would not stop the start: without
+            // OmniRig the process ends here.
             if( !InitializeOmnirig() )
             {
                 Thread.Sleep(500);
-                Application.Exit();
+                Environment.Exit(1);
             }
             InitializeServerComms();
         }
@@ -77,7 +77,7 @@ namespace QsCatConnection
         /// Probes the server with "?version" and shows its reply. Returns false with the Connect
         /// button enabled when no reply arrives within the timeout. On success it disables the
         /// button and starts polling at the interval from the polling control, which allows 50 to
-        /// 5000 ms. A new UdpClient is created on each call.
+        /// 5000 ms. Each call closes the previous UdpClient and creates a new one.
         /// </summary>
         private bool InitializeServerComms()
         {
@@ -90,6 +90,7 @@ namespace QsCatConnection
                 // called without an endpoint. With ReceiveTimeout at 500 ms, a server that does
                 // not answer makes Receive throw. That lands in the catch below and leaves the
                 // Connect button enabled for a retry.
+                if (udp != null) udp.Close();
                 udp = new System.Net.Sockets.UdpClient("127.0.0.1", SERV_PORT);
                 udp.DontFragment = true;
                 udp.Client.ReceiveTimeout = 500;
@@ -242,20 +243,27 @@ namespace QsCatConnection
 
             // data is a list of commands, each ending in a comma, so the split yields a trailing
             // empty entry that is skipped. Each command goes out as one newline-terminated ASCII
-            // datagram and waits for one reply. No reply within 500 ms makes Receive throw, and
-            // nothing in this method catches it.
+            // datagram and waits for one reply. No reply within 500 ms makes Receive throw; the
+            // remaining commands are then dropped and the label tells that the server was lost.
             if (data != "")
             {
                 string[] cmds = data.Split(',');
-                foreach (string cmd in cmds)
+                try
                 {
-                    if (cmd != "")
+                    foreach (string cmd in cmds)
                     {
-                        byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
-                        udp.Send(bytes, bytes.Length);
-                        byte[] rsp = udp.Receive(ref ep);
-                        string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                        if (cmd != "")
+                        {
+                            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
+                            udp.Send(bytes, bytes.Length);
+                            byte[] rsp = udp.Receive(ref ep);
+                            string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    labelServerConnected.Text = "SDRMAX V server comms lost!";
                 }
             }
         }
@@ -328,8 +336,8 @@ namespace QsCatConnection
                     // skipped even if their bits are also set.
                     if ((Params & (int)RigParamX.PM_FREQ) == (int)RigParamX.PM_FREQ)
                     {
-                        // Frequency in RX1 VFOA
-                        if (Properties.Settings.Default.UseVFOA)
+                        // Generic frequency in RX1, sent for either VFO
+                        if (Properties.Settings.Default.UseVFOA || Properties.Settings.Default.UseVFOB)
                         {
                             if (rig1.IsParamReadable(RigParamX.PM_FREQ))
                                 freq1 = rig1.Freq;
@@ -384,15 +392,22 @@ namespace QsCatConnection
                     if (data != "")
                     {
                         string[] cmds = data.Split(',');
-                        foreach (string cmd in cmds)
+                        try
                         {
-                            if (cmd != "")
+                            foreach (string cmd in cmds)
                             {
-                                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
-                                udp.Send(bytes, bytes.Length);
-                                byte[] rsp = udp.Receive(ref ep);
-                                string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                if (cmd != "")
+                                {
+                                    byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
+                                    udp.Send(bytes, bytes.Length);
+                                    byte[] rsp = udp.Receive(ref ep);
+                                    string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                }
                             }
+                        }
+                        catch (Exception)
+                        {
+                            labelServerConnected.Text = "SDRMAX V server comms lost!";
                         }
                     }
                 }
@@ -444,8 +459,8 @@ namespace QsCatConnection
                     }
                     if ((Params & (int)RigParamX.PM_FREQ) == (int)RigParamX.PM_FREQ)
                     {
-                        // Frequency in RX2 VFOA
-                        if (Properties.Settings.Default.UseVFOA)
+                        // Generic frequency in RX2, sent for either VFO
+                        if (Properties.Settings.Default.UseVFOA || Properties.Settings.Default.UseVFOB)
                         {
                             if (rig2.IsParamReadable(RigParamX.PM_FREQ))
                                 freq1 = rig2.Freq;
@@ -500,15 +515,22 @@ namespace QsCatConnection
                     if (data != "")
                     {
                         string[] cmds = data.Split(',');
-                        foreach (string cmd in cmds)
+                        try
                         {
-                            if (cmd != "")
+                            foreach (string cmd in cmds)
                             {
-                                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
-                                udp.Send(bytes, bytes.Length);
-                                byte[] rsp = udp.Receive(ref ep);
-                                string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                if (cmd != "")
+                                {
+                                    byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
+                                    udp.Send(bytes, bytes.Length);
+                                    byte[] rsp = udp.Receive(ref ep);
+                                    string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                }
                             }
+                        }
+                        catch (Exception)
+                        {
+                            labelServerConnected.Text = "SDRMAX V server comms lost!";
                         }
                     }
                 }
