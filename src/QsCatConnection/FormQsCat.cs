@@ -292,42 +292,42 @@ namespace QsCatConnection
 
                     // The first test appends and the rest assign, so when several mode bits are
                     // set the last match decides the single mode command.
-                    if ((Params & 0x20000000) == 0x20000000)    // SAM
+                    if ((Params & (int)RigParamX.PM_AM) == (int)RigParamX.PM_AM)    // SAM
                     {
                         m_rig1_mode = "AM";
                         data += ">modestr AM,";
                     }
-                    if ((Params & 0x01000000) == 0x01000000)    //CW-L
+                    if ((Params & (int)RigParamX.PM_CW_L) == (int)RigParamX.PM_CW_L)    //CW-L
                     {
                         m_rig1_mode = "CW";
                         data = ">modestr CW,";
                     }
-                    if ((Params & 0x00800000) == 0x00800000)  //CW-U
+                    if ((Params & (int)RigParamX.PM_CW_U) == (int)RigParamX.PM_CW_U)  //CW-U
                     {
                         m_rig1_mode = "CW";
                         data = ">modestr CW,";
                     }
-                    if ((Params & 0x10000000) == 0x10000000)  // DIG-L
+                    if ((Params & (int)RigParamX.PM_DIG_L) == (int)RigParamX.PM_DIG_L)  // DIG-L
                     {
                         m_rig1_mode = "DIG";
                         data = ">modestr DIG,";
                     }
-                    if ((Params & 0x08000000) == 0x08000000)  // DIG-U
+                    if ((Params & (int)RigParamX.PM_DIG_U) == (int)RigParamX.PM_DIG_U)  // DIG-U
                     {
                         m_rig1_mode = "DIG";
                         data = ">modestr DIG,";
                     }
-                    if ((Params & 0x04000000) == 0x04000000)   // LSB
+                    if ((Params & (int)RigParamX.PM_SSB_L) == (int)RigParamX.PM_SSB_L)   // LSB
                     {
                         m_rig1_mode = "LSB";
                         data = ">modestr LSB,";
                     }
-                    if ((Params & 0x02000000) == 0x02000000)    // USB
+                    if ((Params & (int)RigParamX.PM_SSB_U) == (int)RigParamX.PM_SSB_U)    // USB
                     {
                         m_rig1_mode = "USB";
                         data = ">modestr USB,";
                     }
-                    if ((Params & 0x40000000) == 0x40000000)    // FM
+                    if ((Params & (int)RigParamX.PM_FM) == (int)RigParamX.PM_FM)    // FM
                     {
                         m_rig1_mode = "FMN";
                         data = ">modestr FMN,";
@@ -417,42 +417,42 @@ namespace QsCatConnection
                 if (rig2.Status == RigStatusX.ST_ONLINE)
                 {
 
-                    if ((Params & 0x20000000) == 0x20000000)    // SAM
+                    if ((Params & (int)RigParamX.PM_AM) == (int)RigParamX.PM_AM)    // SAM
                     {
                         m_rig2_mode = "AM";
                         data += ">modestr AM,";
                     }
-                    if ((Params & 0x01000000) == 0x01000000)    //CW-L
+                    if ((Params & (int)RigParamX.PM_CW_L) == (int)RigParamX.PM_CW_L)    //CW-L
                     {
                         m_rig2_mode = "CW";
                         data = ">modestr CW,";
                     }
-                    if ((Params & 0x00800000) == 0x00800000)  //CW-U
+                    if ((Params & (int)RigParamX.PM_CW_U) == (int)RigParamX.PM_CW_U)  //CW-U
                     {
                         m_rig2_mode = "CW";
                         data = ">modestr CW,";
                     }
-                    if ((Params & 0x10000000) == 0x10000000)  // DIG-L
+                    if ((Params & (int)RigParamX.PM_DIG_L) == (int)RigParamX.PM_DIG_L)  // DIG-L
                     {
                         m_rig2_mode = "DIG";
                         data = ">modestr DIG,";
                     }
-                    if ((Params & 0x08000000) == 0x08000000)  // DIG-U
+                    if ((Params & (int)RigParamX.PM_DIG_U) == (int)RigParamX.PM_DIG_U)  // DIG-U
                     {
                         m_rig2_mode = "DIG";
                         data = ">modestr DIG,";
                     }
-                    if ((Params & 0x04000000) == 0x04000000)   // LSB
+                    if ((Params & (int)RigParamX.PM_SSB_L) == (int)RigParamX.PM_SSB_L)   // LSB
                     {
                         m_rig2_mode = "LSB";
                         data = ">modestr LSB,";
                     }
-                    if ((Params & 0x02000000) == 0x02000000)    // USB
+                    if ((Params & (int)RigParamX.PM_SSB_U) == (int)RigParamX.PM_SSB_U)    // USB
                     {
                         m_rig2_mode = "USB";
                         data = ">modestr USB,";
                     }
-                    if ((Params & 0x40000000) == 0x40000000)    // FM
+                    if ((Params & (int)RigParamX.PM_FM) == (int)RigParamX.PM_FM)    // FM
                     {
                         m_rig2_mode = "FMN";
                         data = ">modestr FMN,";
