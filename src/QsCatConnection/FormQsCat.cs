@@ -96,13 +96,12 @@ namespace QsCatConnection
                 udp.Client.ReceiveTimeout = 500;
                 byte[] data = System.Text.Encoding.ASCII.GetBytes("?version\n");
                 udp.Send(data, data.Length);
-                byte[] rsp;
-                rsp = udp.Receive(ref ep);
+                byte[] rsp = udp.Receive(ref ep);
 
                 labelServerConnected.Text = "SDRMAX V is running,  " + System.Text.Encoding.ASCII.GetString(rsp);
                 labelServerConnected.ForeColor = Color.Blue;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 buttonConnect.Enabled = true;
                 return false;
@@ -256,8 +255,7 @@ namespace QsCatConnection
                         {
                             byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
                             udp.Send(bytes, bytes.Length);
-                            byte[] rsp = udp.Receive(ref ep);
-                            string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                            udp.Receive(ref ep);
                         }
                     }
                 }
@@ -400,8 +398,7 @@ namespace QsCatConnection
                                 {
                                     byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
                                     udp.Send(bytes, bytes.Length);
-                                    byte[] rsp = udp.Receive(ref ep);
-                                    string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                    udp.Receive(ref ep);
                                 }
                             }
                         }
@@ -523,8 +520,7 @@ namespace QsCatConnection
                                 {
                                     byte[] bytes = System.Text.Encoding.ASCII.GetBytes(cmd + "\n");
                                     udp.Send(bytes, bytes.Length);
-                                    byte[] rsp = udp.Receive(ref ep);
-                                    string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                                    udp.Receive(ref ep);
                                 }
                             }
                         }
@@ -647,9 +643,7 @@ namespace QsCatConnection
             {
                 byte[] data = System.Text.Encoding.ASCII.GetBytes("?status\n");
                 udp.Send(data, data.Length);
-                byte[] rsp;
-                rsp = udp.Receive(ref ep);
-                string respstr = System.Text.Encoding.ASCII.GetString(rsp);
+                byte[] rsp = udp.Receive(ref ep);
                 ParseUdpResponse(System.Text.Encoding.ASCII.GetString(rsp));
             }
             catch (Exception err)
@@ -696,10 +690,10 @@ namespace QsCatConnection
                         {
                             if (!mode.Equals(m_rig1_mode))
                             {
-                                // The response was lowercased, so the name is uppercased before
-                                // matching. SAM and FMW map to AM and FM, CW and DIG set the
-                                // upper-sideband variants, and unknown names fall back to USB.
-                                switch (mode.ToUpper())
+                                // The name was uppercased when the reply was split. SAM and FMW
+                                // map to AM and FM, CW and DIG set the upper-sideband variants,
+                                // and unknown names fall back to USB.
+                                switch (mode)
                                 {
                                     case "AM":
                                     case "SAM":
@@ -779,7 +773,7 @@ namespace QsCatConnection
                         {
                             if (!mode.Equals(m_rig2_mode))
                             {
-                                switch (mode.ToUpper())
+                                switch (mode)
                                 {
                                     case "AM":
                                     case "SAM":
