@@ -31,7 +31,7 @@ namespace QsCatConnection
         /// <summary>
         /// Each Receive call replaces this with the endpoint the reply came from.
         /// </summary>
-        private IPEndPoint ep = new IPEndPoint(new IPAddress(127001L), EP_PORT);
+        private IPEndPoint ep = new IPEndPoint(IPAddress.Loopback, EP_PORT);
         private System.Windows.Forms.Timer udp_comms_timer = new System.Windows.Forms.Timer();
 
         public FormQsCat()
