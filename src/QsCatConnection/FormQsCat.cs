@@ -865,7 +865,7 @@ namespace QsCatConnection
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("SDRMAX V CAT Connection Applicaton\nVersion 1.0.0.5\nCopyright (C) 2012, Northwind Devices LLC\nhttp://www.northwind-devices.example/\n\nUsing the OmniRig Server from Afreet Software, Inc.\nhttp://www.dxatlas.com/\n", "About SDRMAX V CAT COnnection");
+            MessageBox.Show("SDRMAX V CAT Connection Applicaton\nVersion " + m_version + "\nCopyright (C) 2012, Northwind Devices LLC\nhttp://www.northwind-devices.example/\n\nUsing the OmniRig Server from Afreet Software, Inc.\nhttp://www.dxatlas.com/\n", "About SDRMAX V CAT COnnection");
         }
 
         private void sendQS1ROffsetToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
